@@ -18,15 +18,23 @@ namespace PosCommons.UI
             base.Controls.Add(new Label { Text = message, Location = new Point(70, 16), Size = new Size(290, 60), TextAlign = ContentAlignment.MiddleLeft });
             base.Controls.Add(ok);
             base.AcceptButton = ok;
-            this.Text = title;
-            this.Font = new Font("微软雅黑", 12f);
-            base.ClientSize = new Size(380, 160);
-            base.FormBorderStyle = FormBorderStyle.FixedDialog;
-            base.MaximizeBox = false;
-            base.MinimizeBox = false;
-            base.ShowInTaskbar = false;
-            base.StartPosition = FormStartPosition.CenterScreen;
-            base.TopMost = true;
+            setLook(this, title, 160);
+        }
+
+        /// <summary>
+        /// The look the program's dialogs share.
+        /// </summary>
+        internal static void setLook(Form dialog, string title, int height)
+        {
+            dialog.Text = title;
+            dialog.Font = new Font("微软雅黑", 12f);
+            dialog.ClientSize = new Size(380, height);
+            dialog.FormBorderStyle = FormBorderStyle.FixedDialog;
+            dialog.MaximizeBox = false;
+            dialog.MinimizeBox = false;
+            dialog.ShowInTaskbar = false;
+            dialog.StartPosition = FormStartPosition.CenterScreen;
+            dialog.TopMost = true;
         }
 
         public static void showDialog(string title, MessageDialogStyle style, string message)

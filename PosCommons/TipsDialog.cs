@@ -20,15 +20,7 @@ namespace PosCommons.UI
             base.Controls.Add(new Label { Text = message, Location = new Point(20, 20), Size = new Size(340, 60), TextAlign = ContentAlignment.MiddleCenter });
             base.Controls.Add(this.countdown);
             this.timer1.Tick += new EventHandler(this.timer1_Tick);
-            this.Text = title;
-            this.Font = new Font("微软雅黑", 12f);
-            base.ClientSize = new Size(380, 130);
-            base.FormBorderStyle = FormBorderStyle.FixedDialog;
-            base.MaximizeBox = false;
-            base.MinimizeBox = false;
-            base.ShowInTaskbar = false;
-            base.StartPosition = FormStartPosition.CenterScreen;
-            base.TopMost = true;
+            NewMessageDialog.setLook(this, title, 130);
         }
 
         /// <summary>
