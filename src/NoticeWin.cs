@@ -118,9 +118,9 @@ namespace Notice
 
         private void dateTimePicker1_ValueChanged(object sender, EventArgs e)
         {
-            // Converting the short date string gives today's midnight, so any time later today is
-            // also reset to today's date.
-            if (this.dateTimePicker1.Value > Convert.ToDateTime(DateTime.Now.ToShortDateString()))
+            // Only the picked day is compared: the picker keeps a time of day, and converting the
+            // short date string gives today's midnight.
+            if (this.dateTimePicker1.Value.Date > Convert.ToDateTime(DateTime.Now.ToShortDateString()))
             {
                 this.dateTimePicker1.Value = Convert.ToDateTime(DateTime.Now.ToShortDateString());
                 NewMessageDialog.showDialog("提示信息", NewMessageDialog.MessageDialogStyle.Warning, "请选择不晚于今日的日期！");

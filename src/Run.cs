@@ -6,7 +6,8 @@ namespace Notice
     public class Run
     {
         /// <summary>
-        /// Opens the notice screen modally; the call returns only after the form closes.
+        /// Opens the notice screen modally; the call returns only after the form closes,
+        /// and the closed form is disposed.
         /// </summary>
         public void Notice()
         {
@@ -14,6 +15,7 @@ namespace Notice
             win.TopLevel = true;
             win.TopMost = false;
             win.ShowDialog();
+            win.Dispose();
         }
     }
 }

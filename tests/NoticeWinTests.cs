@@ -156,6 +156,7 @@ namespace Notice.Tests
                 Assert.Equal(Screen.PrimaryScreen.WorkingArea, bounds);
                 Assert.Equal(FormBorderStyle.None, shown.FormBorderStyle);
                 Assert.False(shown.Visible);
+                Assert.True(shown.IsDisposed);
             });
         }
 
@@ -238,6 +239,8 @@ namespace Notice.Tests
                 Assert.Equal("请选择不晚于今日的日期！", Answer(() => picker.Value = DateTime.Today.AddDays(1)));
                 Assert.Equal(DateTime.Today, picker.Value);
                 Assert.Equal("M1已读", Rows(win));
+                // Today picked with the time of day the picker keeps is not later than today.
+                Assert.Null(Answer(() => picker.Value = DateTime.Now));
             });
         }
 
