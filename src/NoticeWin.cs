@@ -30,11 +30,11 @@ namespace Notice
     {
         private BaseMainForm FormBase;
         /// <summary>
-        /// x and y keep the form size captured right after InitializeComponent; NoticeWin_Resize
-        /// divides the current size by them to get scale factors.
+        /// designWidth and designHeight keep the form size captured right after InitializeComponent;
+        /// NoticeWin_Resize divides the current size by them to get scale factors.
         /// </summary>
-        private float x;
-        private float y;
+        private float designWidth;
+        private float designHeight;
         private SoundButton Confirm;
         private Label label3;
         private SoundButton backHome;
@@ -65,8 +65,8 @@ namespace Notice
         public NoticeWin()
         {
             this.InitializeComponent();
-            this.x = (float) base.Width;
-            this.y = (float) base.Height;
+            this.designWidth = (float) base.Width;
+            this.designHeight = (float) base.Height;
             this.setTag(this);
             this.noticeList.DataSource = this.notices;
             this.getNotice();
@@ -157,10 +157,10 @@ namespace Notice
                     // Single quotes are doubled because the id is concatenated into the SQL text.
                     string messageId = (this.notices[focusedRowHandle].messageId ?? string.Empty).Replace("'", "''");
                     string sql = "UPDATE MEMBER_MESSAGE SET STATUS = 'read', IS_SYNC = '0' WHERE MESSAGE_ID = '" + messageId + "'";
-                    int num2 = dataBase.update(sql);
+                    int updatedRows = dataBase.update(sql);
                     // Only an update touching exactly one row counts as success; zero or several
                     // rows leave the row unread and show the failure dialog.
-                    if (num2 == 1)
+                    if (updatedRows == 1)
                     {
                         this.notices[focusedRowHandle].status = "read";
                         this.notices[focusedRowHandle].readStatus = "已读";
@@ -185,18 +185,18 @@ namespace Notice
             try
             {
                 this.notices.Clear();
-                DataBase base2 = new DataBase();
-                DateTime time = this.dateTimePicker1.Value;
-                DateTime t = Convert.ToDateTime(DateTime.Now.ToShortDateString());
+                DataBase dataBase = new DataBase();
+                DateTime startDate = this.dateTimePicker1.Value;
+                DateTime today = Convert.ToDateTime(DateTime.Now.ToShortDateString());
                 string safeStoreId = (this.storeId ?? string.Empty).Replace("'", "''");
                 StringBuilder builder = new StringBuilder();
                 builder.Append("SELECT mm.MESSAGE_ID , mm.STATUS, mmt.MESSAGE_TITLE , mmt.MESSAGE_CONTENT FROM MEMBER_MESSAGE mm RIGHT JOIN MEMBER_MESSAGE_TEMPLATE mmt ON mmt.TEMPLATE_ID = mm.TEMPLATE_ID");
                 // The upper bound is tomorrow's date, so notices sent any time today still fall
                 // inside BETWEEN. The dates come from ToShortDateString, so their format follows
                 // the current culture.
-                builder.Append(" WHERE mmt.MESSAGE_TYPE = 'pos'   and mm.TEMPLATE_ID=mmt.TEMPLATE_ID AND mm.SEND_TIME BETWEEN '" + time.ToShortDateString() + "' AND '" + t.AddDays(1.0).ToShortDateString() + "' AND mm.TARGET_ID = '" + safeStoreId + "'");
+                builder.Append(" WHERE mmt.MESSAGE_TYPE = 'pos'   and mm.TEMPLATE_ID=mmt.TEMPLATE_ID AND mm.SEND_TIME BETWEEN '" + startDate.ToShortDateString() + "' AND '" + today.AddDays(1.0).ToShortDateString() + "' AND mm.TARGET_ID = '" + safeStoreId + "'");
                 string sqlString = builder.ToString();
-                DataTable dataTable = base2.GetDataTable(sqlString);
+                DataTable dataTable = dataBase.GetDataTable(sqlString);
                 if (dataTable != null)
                 {
                     for (int i = 0; i < dataTable.Rows.Count; i++)
@@ -472,8 +472,8 @@ namespace Notice
         private void NoticeWin_Resize(object sender, EventArgs e)
         {
             // Example: a 800x600 design shown at 1024x768 gives newx = 1.28 and newy = 1.28.
-            float newx = ((float) base.Width) / this.x;
-            float newy = ((float) base.Height) / this.y;
+            float newx = ((float) base.Width) / this.designWidth;
+            float newy = ((float) base.Height) / this.designHeight;
             this.setControls(newx, newy, this);
         }
 
@@ -487,13 +487,13 @@ namespace Notice
                     {
                         // Tag format from setTag: width;height;left;top;fontSize. Font size scales
                         // by newy only.
-                        string[] strArray = control.Tag.ToString().Split(new char[] { ';' });
-                        control.Width = Convert.ToInt32((float) (Convert.ToSingle(strArray[0]) * newx));
-                        control.Height = Convert.ToInt32((float) (Convert.ToSingle(strArray[1]) * newy));
-                        control.Left = Convert.ToInt32((float) (Convert.ToSingle(strArray[2]) * newx));
-                        control.Top = Convert.ToInt32((float) (Convert.ToSingle(strArray[3]) * newy));
-                        float num = Convert.ToSingle(strArray[4]) * newy;
-                        control.Font = new Font(control.Font.Name, num, control.Font.Style, control.Font.Unit);
+                        string[] geometry = control.Tag.ToString().Split(new char[] { ';' });
+                        control.Width = Convert.ToInt32((float) (Convert.ToSingle(geometry[0]) * newx));
+                        control.Height = Convert.ToInt32((float) (Convert.ToSingle(geometry[1]) * newy));
+                        control.Left = Convert.ToInt32((float) (Convert.ToSingle(geometry[2]) * newx));
+                        control.Top = Convert.ToInt32((float) (Convert.ToSingle(geometry[3]) * newy));
+                        float fontSize = Convert.ToSingle(geometry[4]) * newy;
+                        control.Font = new Font(control.Font.Name, fontSize, control.Font.Style, control.Font.Unit);
                         if (control.Controls.Count > 0)
                         {
                             this.setControls(newx, newy, control);
@@ -526,8 +526,8 @@ namespace Notice
         private void cancel_Click(object sender, EventArgs e)
         {
             MQNotifyScreen instance = MQNotifyScreen.getInstance();
-            bool flag = instance.queryProducStoreNotifyMessage();
-            if (flag)
+            bool hasUnread = instance.queryProducStoreNotifyMessage();
+            if (hasUnread)
             {
                 instance.Show();
             }
