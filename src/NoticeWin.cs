@@ -65,8 +65,8 @@ namespace Notice
         public NoticeWin()
         {
             this.InitializeComponent();
-            this.designWidth = (float) base.Width;
-            this.designHeight = (float) base.Height;
+            this.designWidth = base.Width;
+            this.designHeight = base.Height;
             this.setTag(this);
             this.noticeList.DataSource = this.notices;
             this.getNotice();
@@ -151,7 +151,7 @@ namespace Notice
                 int focusedRowHandle = this.noticeData.FocusedRowHandle;
                 // Assumes the focused handle is a valid index; a negative handle, such as a click
                 // with no focused data row, would throw here.
-                this.webBrowser1.DocumentText = this.notices[focusedRowHandle].content.ToString();
+                this.webBrowser1.DocumentText = this.notices[focusedRowHandle].content;
                 if (this.notices[focusedRowHandle].status != "read")
                 {
                     // Single quotes are doubled because the id is concatenated into the SQL text.
@@ -194,9 +194,8 @@ namespace Notice
                 // The upper bound is tomorrow's date, so notices sent any time today still fall
                 // inside BETWEEN. The dates come from ToShortDateString, so their format follows
                 // the current culture.
-                builder.Append(" WHERE mmt.MESSAGE_TYPE = 'pos'   and mm.TEMPLATE_ID=mmt.TEMPLATE_ID AND mm.SEND_TIME BETWEEN '" + startDate.ToShortDateString() + "' AND '" + today.AddDays(1.0).ToShortDateString() + "' AND mm.TARGET_ID = '" + safeStoreId + "'");
-                string sqlString = builder.ToString();
-                DataTable dataTable = dataBase.GetDataTable(sqlString);
+                builder.Append(" WHERE mmt.MESSAGE_TYPE = 'pos'   and mm.TEMPLATE_ID=mmt.TEMPLATE_ID AND mm.SEND_TIME BETWEEN '" + startDate.ToShortDateString() + "' AND '" + today.AddDays(1).ToShortDateString() + "' AND mm.TARGET_ID = '" + safeStoreId + "'");
+                DataTable dataTable = dataBase.GetDataTable(builder.ToString());
                 if (dataTable != null)
                 {
                     for (int i = 0; i < dataTable.Rows.Count; i++)
@@ -472,8 +471,8 @@ namespace Notice
         private void NoticeWin_Resize(object sender, EventArgs e)
         {
             // Example: a 800x600 design shown at 1024x768 gives newx = 1.28 and newy = 1.28.
-            float newx = ((float) base.Width) / this.designWidth;
-            float newy = ((float) base.Height) / this.designHeight;
+            float newx = base.Width / this.designWidth;
+            float newy = base.Height / this.designHeight;
             this.setControls(newx, newy, this);
         }
 
@@ -487,11 +486,11 @@ namespace Notice
                     {
                         // Tag format from setTag: width;height;left;top;fontSize. Font size scales
                         // by newy only.
-                        string[] geometry = control.Tag.ToString().Split(new char[] { ';' });
-                        control.Width = Convert.ToInt32((float) (Convert.ToSingle(geometry[0]) * newx));
-                        control.Height = Convert.ToInt32((float) (Convert.ToSingle(geometry[1]) * newy));
-                        control.Left = Convert.ToInt32((float) (Convert.ToSingle(geometry[2]) * newx));
-                        control.Top = Convert.ToInt32((float) (Convert.ToSingle(geometry[3]) * newy));
+                        string[] geometry = control.Tag.ToString().Split(';');
+                        control.Width = Convert.ToInt32(Convert.ToSingle(geometry[0]) * newx);
+                        control.Height = Convert.ToInt32(Convert.ToSingle(geometry[1]) * newy);
+                        control.Left = Convert.ToInt32(Convert.ToSingle(geometry[2]) * newx);
+                        control.Top = Convert.ToInt32(Convert.ToSingle(geometry[3]) * newy);
                         float fontSize = Convert.ToSingle(geometry[4]) * newy;
                         control.Font = new Font(control.Font.Name, fontSize, control.Font.Style, control.Font.Unit);
                         if (control.Controls.Count > 0)
@@ -526,8 +525,7 @@ namespace Notice
         private void cancel_Click(object sender, EventArgs e)
         {
             MQNotifyScreen instance = MQNotifyScreen.getInstance();
-            bool hasUnread = instance.queryProducStoreNotifyMessage();
-            if (hasUnread)
+            if (instance.queryProducStoreNotifyMessage())
             {
                 instance.Show();
             }

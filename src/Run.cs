@@ -1,6 +1,5 @@
 namespace Notice
 {
-    using Notice;
     using System.Windows.Forms;
 
     public class Run
